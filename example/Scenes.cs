@@ -114,6 +114,12 @@ public static class Scenes
     static void Story()
     {
         MakeCamera();
+        // Unity gives no order between objects' Start; here the trigger's comes first.
+        new GameObject("DialogueTrigger").AddComponent<DialogueTrigger>().dialogue = new Dialogue
+        {
+            name = "Dude",
+            sentences = new[] { "The portal took me home.", "Every key was worth it.", "Now, where is my lunch?" }
+        };
         DialogueManager manager = new GameObject("DialogueManager").AddComponent<DialogueManager>();
         manager.nameText = new GameObject("Name").AddComponent<TextMeshProUGUI>();
         manager.dialogueText = new GameObject("Dialogue").AddComponent<TextMeshProUGUI>();
@@ -122,11 +128,6 @@ public static class Scenes
         manager.blip = new AudioClip { name = "blip" };
         manager.buttonPress = new AudioClip { name = "buttonPress" };
         manager.sceneName = "End";
-        new GameObject("DialogueTrigger").AddComponent<DialogueTrigger>().dialogue = new Dialogue
-        {
-            name = "Dude",
-            sentences = new[] { "The portal took me home.", "Every key was worth it.", "Now, where is my lunch?" }
-        };
         MakeButton("Continue", null, manager.displayNextSentence);
     }
 

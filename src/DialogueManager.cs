@@ -28,10 +28,9 @@ public class DialogueManager : MonoBehaviour
     public string sceneName;
     public Queue<string> sentences;
 
-    void Start()
+    void Awake()
     {
-        // The queue is created in Start, so startDialogue must not be called before this runs or
-        // sentences is null.
+        // The queue is created in Awake, before any object's Start can call startDialogue.
         sentences = new Queue<string>(); //initialises dialogue
     }
 

@@ -59,7 +59,11 @@ namespace UnityEngine
         {
             T component = new T { gameObject = this };
             components.Add(component);
-            if (component is MonoBehaviour behaviour) Engine.behaviours.Add(behaviour);
+            if (component is MonoBehaviour behaviour)
+            {
+                Engine.behaviours.Add(behaviour);
+                Engine.Call(behaviour, "Awake");
+            }
             return component;
         }
 
