@@ -7,14 +7,12 @@ public class MoveObjScript : MonoBehaviour
 
     void Update()
     {
-        // Stores the mouse position in screen pixels, not world units.
-        pos = Input.mousePosition; //get mouse pos
+        pos = Camera.main.ScreenToWorldPoint(Input.mousePosition); //get mouse pos
     }
 
     public void MoveTo() //send this function a message to activate it
     {
-        // Moves at most 1 unit per second and only on the frames this is called, toward a point in
-        // screen pixels.
+        // Moves at most 1 unit per second and only on the frames this is called.
         transform.position = Vector2.MoveTowards(transform.position, pos, 1f * Time.deltaTime); //move towards the mouse pos little by little 
     }
 }

@@ -227,7 +227,7 @@ public class LevelTests : Host
     public void MoveableBoxFollowsTheMouseAndGoesWhenClickedWhileTouched()
     {
         GameObject box = GameObject.Find("Box");
-        Input.mousePosition = new Vector3(960, 540);
+        PointAt(new Vector3(25, 0.5f));
         Engine.Frame();
         for (int i = 0; i < 10; i++)
         {
@@ -235,11 +235,10 @@ public class LevelTests : Host
             Engine.Frame();
         }
         Engine.Run(0.2f);
-        Vector3 moved = box.transform.position - new Vector3(30, 0.5f);
-        Assert.Equal(0.2f, (float)Math.Sqrt(moved.x * moved.x + moved.y * moved.y), 3);
-        Assert.True(moved.x > 0 && moved.y > 0);
+        Assert.Equal(29.8f, box.transform.position.x, 3);
+        Assert.Equal(0.5f, box.transform.position.y, 3);
 
-        Teleport(29.4f, 0.5f);
+        Teleport(29, 0.5f);
         Engine.Run(0.1f);
         PointAt(new Vector3(34, 3));
         Input.Hold(KeyCode.Mouse0, true);
