@@ -76,9 +76,9 @@ public class MainMenu : MonoBehaviour
             SceneManager.LoadScene("Mission 01"); //loads mainLevel (not default scene)
         }
 
-        // checkPressLoad stays true, so this runs every frame after the delay.
         if (time > duration && checkPressLoad == true) //same deal as before except with load level screen
         {
+            checkPressLoad = false;
             loadPressed.SetActive(false);
             levelSelect.SetActive(true);
         }

@@ -36,6 +36,9 @@ public class MenuTests : Host
         Engine.Run(0.5f);
         Assert.False(menu.loadPressed.activeSelf);
         Assert.True(menu.levelSelect.activeSelf);
+        menu.levelSelect.SetActive(false);
+        Engine.Frame();
+        Assert.False(menu.levelSelect.activeSelf);
 
         PointAt(GameObject.Find("ExitButton").transform.position);
         Tap(KeyCode.Mouse0);
