@@ -67,7 +67,8 @@ public class MainMenu : MonoBehaviour
 
         }
 
-        // The flags are never cleared, but loading a scene ends this object anyway.
+        // The start and exit flags are never cleared, but loading a scene or quitting ends this
+        // object anyway.
         if (time > duration && checkPressStart == true) //waits for animation duration
         {
             startPressed.SetActive(false); //disables animation
