@@ -251,7 +251,7 @@ public class PlayerScript : MonoBehaviour
                 sr.flipX = false;
                 // With the isFlipped animator flag set, the facing is reversed to match the
                 // rotated body.
-                if ((bool)anim.GetBool("isFlipped") == true)
+                if (anim.GetBool("isFlipped") == true)
                 {
                     sr.flipX = true;
                 }
@@ -260,7 +260,7 @@ public class PlayerScript : MonoBehaviour
             {
 
                 sr.flipX = true;
-                if ((bool)anim.GetBool("isFlipped") == true && anim.GetFloat("Speed") < 0)
+                if (anim.GetBool("isFlipped") == true && anim.GetFloat("Speed") < 0)
                 {
                     sr.flipX = false;
                 }
@@ -287,14 +287,14 @@ public class PlayerScript : MonoBehaviour
         }
         // Vertical moves trigger at height/2.5 and step by height/1.3; with a height of 10 that is
         // past 4 units and a step of about 7.7, so the screens overlap.
-        if (transform.position.y > mainCam.transform.position.y + camHeight / ((float)2.5)) //if the player is fully off the screen to upwards, move the camera upwards the size of its orthogonal size.
+        if (transform.position.y > mainCam.transform.position.y + camHeight / 2.5f) //if the player is fully off the screen to upwards, move the camera upwards the size of its orthogonal size.
         {
-            mainCam.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y + camHeight / (float)1.3, -10);
+            mainCam.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y + camHeight / 1.3f, -10);
             return;
         }
-        if (transform.position.y < mainCam.transform.position.y - camHeight / ((float)2.5)) //etc etc.
+        if (transform.position.y < mainCam.transform.position.y - camHeight / 2.5f) //etc etc.
         {
-            mainCam.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y - camHeight / (float)1.3, -10);
+            mainCam.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y - camHeight / 1.3f, -10);
 
         }
 
